@@ -1,0 +1,6 @@
+public enum EnemyTypes
+    {
+        obj,
+        creature,
+        other
+    }
