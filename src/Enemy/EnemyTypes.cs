@@ -2,5 +2,6 @@ public enum EnemyTypes
     {
         obj,
         creature,
-        other
+        other,
+        arms_dealer
     }

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Rendering;
-using UnityEngine.Assertions.Must;
 
 public class Player : MonoBehaviour
 {
