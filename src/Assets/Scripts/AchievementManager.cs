@@ -75,7 +75,7 @@ public class AchievementManager : MonoBehaviour
             PlayerPrefs.SetInt("conquererFights", 0);
         }
         int index = 1;
-        for(int stage = 0; stage < 5; stage++)
+        for(int stage = 1; stage <= 5; stage++)
         {
             for(int i = 0; i < enemyDictionary.GetComponent<EnemyDictionary>().getCount(stage); i++)
             {
