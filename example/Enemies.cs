@@ -81,6 +81,7 @@ public static class Enemies
         enemy.shadowSprite = new Sprite(name + "Shadow");
         enemy.maxHealth = 10 + 10 * stage;
         enemy.baseDamage = 2 + stage;
+        enemy.reflectDamage = stage;
         enemy.satisfactoryOnPunch = -5;
         enemy.satisfactoryOnKick = -5;
         enemy.satisfactoryOnBite = -10;

@@ -107,7 +107,7 @@ public class FightTests
         Play.click("LabelOption1");
         Play.click("LabelScript");
         int reflected = damage(Play.text("LabelScript"));
-        Assert.True(reflected > 0);
+        Assert.Equal(1, reflected);
         Assert.Equal("HP: " + (60 - reflected) + "/60", Play.text("PlayerHP"));
     }
 

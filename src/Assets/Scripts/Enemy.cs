@@ -132,7 +132,8 @@ public class Enemy : MonoBehaviour
         {
             if (reflectPunch)
             {
-                player.takeDamage(rollDamage());
+                lastDamage = reflectDamage;
+                player.takeDamage(lastDamage);
             }
 
             string message = GetComponent<Enemy>().reactPunchScripts[Random.Range(0, GetComponent<Enemy>().reactPunchScripts.Length)];
@@ -168,7 +169,8 @@ public class Enemy : MonoBehaviour
         {
             if (reflectKick)
             {
-                player.takeDamage(rollDamage());
+                lastDamage = reflectDamage;
+                player.takeDamage(lastDamage);
             }
 
             string message = GetComponent<Enemy>().reactKickScripts[Random.Range(0, GetComponent<Enemy>().reactKickScripts.Length)];
@@ -203,7 +205,8 @@ public class Enemy : MonoBehaviour
         {
             if (reflectBite)
             {
-                player.takeDamage(rollDamage());
+                lastDamage = reflectDamage;
+                player.takeDamage(lastDamage);
             }
 
             string message = GetComponent<Enemy>().reactBiteScripts[Random.Range(0, GetComponent<Enemy>().reactBiteScripts.Length)];
@@ -232,7 +235,8 @@ public class Enemy : MonoBehaviour
         {
             if (reflectHug)
             {
-                player.takeDamage(rollDamage());
+                lastDamage = reflectDamage;
+                player.takeDamage(lastDamage);
             }
 
             string message = GetComponent<Enemy>().reactHugScripts[Random.Range(0, GetComponent<Enemy>().reactHugScripts.Length)];
