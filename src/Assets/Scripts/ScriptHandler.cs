@@ -253,8 +253,6 @@ public class ScriptHandler : MonoBehaviour, IPointerClickHandler
         // Replace tags with own string
         message = message.Replace("%enemy%", enemy.getEnemyName());
 
-        int oIcounter = 0;
-
         while (message.Contains("%n%") )
         {
             returnList.Add(message.Substring(0, message.IndexOf("%n%")));
@@ -273,7 +271,6 @@ public class ScriptHandler : MonoBehaviour, IPointerClickHandler
             }
 
             i++;
-            oIcounter++;
         }
 
         if (!message.Contains("%n%"))
