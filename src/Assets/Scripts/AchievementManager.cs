@@ -219,31 +219,31 @@ public class AchievementManager : MonoBehaviour
     
     public static void setEnemyKnown(bool setKnown, int stage, int index)
     {
-        int temp = ((stage-1)*5) + index + 1;
+        int enemyNumber = ((stage-1)*5) + index + 1;
         if(setKnown)
         {
-            if(PlayerPrefs.GetInt("enemyKnown_" + temp.ToString()) == 0)
+            if(PlayerPrefs.GetInt("enemyKnown_" + enemyNumber.ToString()) == 0)
             {
                 PlayerPrefs.SetInt("enemy_count", PlayerPrefs.GetInt("enemy_count") + 1);
             }
             
-            PlayerPrefs.SetInt("enemyKnown_" + temp.ToString(), 1);
+            PlayerPrefs.SetInt("enemyKnown_" + enemyNumber.ToString(), 1);
         }
         else
         {
             //This is stupid negative workaround
-            if(PlayerPrefs.GetInt("enemyKnown_" + temp.ToString()) > 0)
+            if(PlayerPrefs.GetInt("enemyKnown_" + enemyNumber.ToString()) > 0)
             {
                 PlayerPrefs.SetInt("enemy_count", PlayerPrefs.GetInt("enemy_count") + 1);
             }
             
-            PlayerPrefs.SetInt("enemyKnown_" + temp.ToString(), 0);
+            PlayerPrefs.SetInt("enemyKnown_" + enemyNumber.ToString(), 0);
         }
     }
     
     public static bool isEnemyKnown(int stage, int index)
     {
-        int temp = ((stage-1)*5) + index + 1;
-        return !PlayerPrefs.HasKey("enemyKnown_" + temp.ToString()) || PlayerPrefs.GetInt("enemyKnown_" + temp.ToString()) > 0;
+        int enemyNumber = ((stage-1)*5) + index + 1;
+        return !PlayerPrefs.HasKey("enemyKnown_" + enemyNumber.ToString()) || PlayerPrefs.GetInt("enemyKnown_" + enemyNumber.ToString()) > 0;
     }
 }
