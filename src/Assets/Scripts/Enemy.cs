@@ -453,7 +453,7 @@ public class Enemy : MonoBehaviour
         //The scale of the health bar is determined by the ratio of a health attribute and the maxHealth, as it's next to the sprite which subtracts based on a different statistic, I had to use the maxHealth attribute which is always consistent
         if(health > 0)
         {
-            float value = (float)health / (float)maxHealth;
+            float value = (float)health / maxHealth;
             this.healthBar.GetComponent<RectTransform>().localScale = new Vector3(value, 1f, 1f);
         }
         else

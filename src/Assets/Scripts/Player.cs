@@ -194,7 +194,7 @@ public class Player : MonoBehaviour
     /// <returns>Damage calculated</returns>
     public int rollDamage()
     {
-        lastDamage = Mathf.RoundToInt(baseDamage * (1 - UnityEngine.Random.value * 0.2f)); ;
+        lastDamage = Mathf.RoundToInt(baseDamage * (1 - UnityEngine.Random.value * 0.2f));
         return lastDamage;
     }
 
